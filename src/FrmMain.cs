@@ -677,6 +677,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                            {
                                DataGridViewLinkColumn tbTextColumn = new DataGridViewLinkColumn();
                                tbTextColumn.Name = xt.Attribute("Name").Value;
+                               dataGridView1.Columns.Add(tbTextColumn);
                                tbTextColumn.Text = xt.Attribute("Name").Value;
                                // Term columns share the other half. Example: a width of 1032 and 3
                                // term sets give 258 for each text column and 172 for each term
@@ -684,7 +685,6 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                                // no division by zero.
                                tbTextColumn.Width = dataGridView1.Width/(2*totalColumn);
                                tbTextColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
-                               dataGridView1.Columns.Add(tbTextColumn);
                                List<CustomTerm> lstTerm = new List<CustomTerm>();
                                foreach (XElement secXt in xt.Elements())
                                {
