@@ -273,7 +273,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                                saveFileDialog1.FileName = Constants.PropertyValueFileName;
                                // The file name defaults to the same name the upload step writes
                                // to.
-                               saveFileDialog1.Filter = "DocMetaMan Property Value file|*..val";
+                               saveFileDialog1.Filter = "DocMetaMan Property Value file|*.val";
                                DialogResult dRes = saveFileDialog1.ShowDialog();
                                if (dRes != DialogResult.Cancel)
                                     Utility.WriteFile(CreatePropertyValueMap().ToString(), saveFileDialog1.FileName, false);
