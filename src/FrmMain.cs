@@ -709,7 +709,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                             string baseFolder = xRoot.Element("RootFolder").Value;
                             // The last path segment of the root becomes the top folder in the
                             // library.
-                            string[] baseLocations = baseFolder.Split('\\');
+                            string[] baseLocations = baseFolder.Split('\\', '/');
                             string strBaseFolder = baseLocations[baseLocations.Length - 1];
                             //connect to SP
                                 using (SPSite site = new SPSite(WebUrl))
@@ -749,7 +749,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                                                             destLocation += site.MakeFullUrl(DocLib.RootFolder.ServerRelativeUrl) + "/";
                                                         //Do the upload
                                                         Utility.UploadFiles(item.Attribute("Location").Value + "/" + item.Attribute("DocName").Value, destLocation,
-                                                                                                    DocLib, site, web, item.Elements("TermSet"), ref itemCount);
+                                                                                                    DocLib, site, web, chkIncMtData.Checked ? item.Elements("TermSet") : null, ref itemCount);
                                                         // Advanced only after the upload call returns, so a
                                                         // file that throws is counted once, in the catch
                                                         // block.
