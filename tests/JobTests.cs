@@ -106,8 +106,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate.Tests
             site.Pick();
             site.Choose((string)site.Rows[0].Cells[0].Value, "Tags", Ui.Tick("B").Then(Ui.Press("Ok")));
 
-            DataGridViewCellMouseEventArgs header = new DataGridViewCellMouseEventArgs(3, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
-            Ui.Answer(() => Ui.Call(Form, "onColHeadClick", site.Grid, header), Ui.Press("Yes"));
+            site.ClickHeader("onColHeadClick", 3, -1, Ui.Press("Yes"));
 
             Assert.All(site.Rows, r => Assert.Equal("B;", r.Cells[3].Value));
             Assert.All(site.Rows, r => Assert.Equal(new[] { false, true }, ((CustomTermSet)r.Cells[3].Tag).Terms.Select(t => t.IsSelected)));
@@ -122,8 +121,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate.Tests
             site.Choose(first, "Region", Ui.Tick("South").Then(Ui.Press("Ok")));
             site.Choose(first, "Tags", Ui.Tick("A").Then(Ui.Press("Ok")));
 
-            DataGridViewCellMouseEventArgs header = new DataGridViewCellMouseEventArgs(-1, 0, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
-            Ui.Answer(() => Ui.Call(Form, "onRowHeaderClick", site.Grid, header), Ui.Press("Yes"));
+            site.ClickHeader("onRowHeaderClick", -1, 0, Ui.Press("Yes"));
 
             Assert.All(site.Rows, r => Assert.Equal(new object[] { "South;", "A;" }, new[] { r.Cells[2].Value, r.Cells[3].Value }));
         }

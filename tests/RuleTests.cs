@@ -24,13 +24,6 @@ namespace Seltavex.SharePoint.BulkDocUpdate.Tests
             get { return site.Form; }
         }
 
-        void LoadLibraries()
-        {
-            Ui.Get<TextBox>(Form, "txtWebUrl").Text = Site.Url;
-            Ui.Click(Form, "btnDocLib");
-            Ui.Get<ComboBox>(Form, "cmbdocLib").SelectedItem = "Docs";
-        }
-
         [Fact]
         public void LoadDocLibraries_SaysWhenTheUrlIsBlankOrTheSiteHasNoDocumentLibrary()
         {
@@ -48,7 +41,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate.Tests
             Ui.Get<TextBox>(Form, "txtWebUrl").Text = Site.Url;
             Assert.Equal(new[] { NoLibrary }, Ui.Answer(() => Ui.Click(Form, "btnRootFld"), Ui.Press("OK")));
 
-            LoadLibraries();
+            site.LoadLibraries();
             Ui.Get<FolderBrowserDialog>(Form, "fldDiag").SelectedPath = string.Empty;
             Assert.Equal(new[] { "Please select a Root Folder to Read Files From!" },
                          Ui.Answer(() => Ui.Click(Form, "btnRootFld"), Ui.Press("OK"), Ui.Press("OK")));
@@ -95,9 +88,8 @@ namespace Seltavex.SharePoint.BulkDocUpdate.Tests
         public void CopyColumn_SaysWhenRowZerosCellWasNeverSet()
         {
             site.Pick();
-            DataGridViewCellMouseEventArgs header = new DataGridViewCellMouseEventArgs(2, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
 
-            string[] messages = Ui.Answer(() => Ui.Call(Form, "onColHeadClick", site.Grid, header), Ui.Press("Yes"), Ui.Press("OK")).ToArray();
+            string[] messages = site.ClickHeader("onColHeadClick", 2, -1, Ui.Press("Yes"), Ui.Press("OK")).ToArray();
 
             Assert.StartsWith("Term Set value null for column = 2", messages[1]);
         }
@@ -107,9 +99,8 @@ namespace Seltavex.SharePoint.BulkDocUpdate.Tests
         {
             site.Pick();
             site.Choose((string)site.Rows[0].Cells[0].Value, "Region", Ui.Tick("North").Then(Ui.Press("Ok")));
-            DataGridViewCellMouseEventArgs header = new DataGridViewCellMouseEventArgs(-1, 0, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
 
-            string[] messages = Ui.Answer(() => Ui.Call(Form, "onRowHeaderClick", site.Grid, header), Ui.Press("Yes"), Ui.Press("OK")).ToArray();
+            string[] messages = site.ClickHeader("onRowHeaderClick", -1, 0, Ui.Press("Yes"), Ui.Press("OK")).ToArray();
 
             Assert.StartsWith("Metadata Term not set for column = 3 for first row.", messages[1]);
             Assert.Equal("NotSet", site.Rows[1].Cells["Region"].Value);
@@ -121,7 +112,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate.Tests
             Assert.Equal(new[] { BlankUrl }, Ui.Answer(() => Ui.Click(Form, "btnOk"), Ui.Press("OK")));
             Ui.Get<TextBox>(Form, "txtWebUrl").Text = Site.Url;
             Assert.Equal(new[] { NoLibrary }, Ui.Answer(() => Ui.Click(Form, "btnOk"), Ui.Press("OK")));
-            LoadLibraries();
+            site.LoadLibraries();
             Assert.Equal(new[] { "No documents selected. Please." }, Ui.Answer(() => Ui.Click(Form, "btnOk"), Ui.Press("OK")));
 
             Assert.False(File.Exists(Constants.PropertyValueFileName));

@@ -194,12 +194,19 @@ namespace Seltavex.SharePoint.BulkDocUpdate.Tests
             return Rows.Single(r => (string)r.Cells[0].Value == docName);
         }
 
-        /// <summary>Web Url, Load Doc Libraries, the library, then Select Root Folder on the source tree.</summary>
-        public List<string> Pick()
+        /// <summary>Web Url, Load Doc Libraries, then the library.</summary>
+        public List<string> LoadLibraries()
         {
             Ui.Get<TextBox>(Form, "txtWebUrl").Text = Url;
             List<string> messages = Ui.Answer(() => Ui.Click(Form, "btnDocLib"));
             Ui.Get<ComboBox>(Form, "cmbdocLib").SelectedItem = "Docs";
+            return messages;
+        }
+
+        /// <summary>The libraries as above, then Select Root Folder on the source tree.</summary>
+        public List<string> Pick()
+        {
+            List<string> messages = LoadLibraries();
             Ui.Get<FolderBrowserDialog>(Form, "fldDiag").SelectedPath = Source;
             messages.AddRange(Ui.Answer(() => Ui.Click(Form, "btnRootFld"), Ui.Press("OK")));
             return messages;
@@ -210,6 +217,13 @@ namespace Seltavex.SharePoint.BulkDocUpdate.Tests
         {
             DataGridViewCellEventArgs cell = new DataGridViewCellEventArgs(Grid.Columns[column].Index, Row(docName).Index);
             Ui.Answer(() => Ui.Call(Form, "dataGridView1_CellContentClick", Grid, cell), answer);
+        }
+
+        /// <summary>Clicks a column header (row -1) or a row header (column -1) and answers the dialogs.</summary>
+        public List<string> ClickHeader(string handler, int column, int row, params Action<Form>[] answers)
+        {
+            DataGridViewCellMouseEventArgs header = new DataGridViewCellMouseEventArgs(column, row, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+            return Ui.Answer(() => Ui.Call(Form, handler, Grid, header), answers);
         }
 
         public List<string> Upload()
