@@ -724,9 +724,11 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                                         int itemCount = xRoot.Elements("Items").Count();
                                         prgBar.Visible = true;
                                         // Maximum is set before Minimum and before the loop, and
-                                        // Value is only increased inside it.
+                                        // Value starts again from Minimum, so an upload earlier
+                                        // in the run does not carry over.
                                         prgBar.Maximum = itemCount;
                                         prgBar.Minimum = 0;
+                                        prgBar.Value = 0;
                                         foreach (XElement item in xRoot.Elements("Items"))
                                             {
                                                 // Turns the absolute directory into a library path
