@@ -191,7 +191,11 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                                                             // Set list view columns
                                                             toolStripStatusLabel1.Text = "Creating the List columns...";
                                                             // Columns must be built before LoadDocs, which
-                                                            // creates cells to match the grid's current columns.
+                                                            // creates cells to match the grid's current columns;
+                                                            // an earlier pick's rows, columns and templates go first.
+                                                            dataGridView1.Rows.Clear();
+                                                            dataGridView1.Columns.Clear();
+                                                            customTermSetColl.Clear();
                                                             SetListViewColmns(xProprMapRoot);
                                                             // Set properties in Grid list
                                                             LoadDocs();
