@@ -319,9 +319,10 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                                    SetControlsState();
                                    // variables
                                    XElement xRoot = XElement.Load(openFileDialog1.FileName);
-                                   // Copies the value file's elements into the map root so that
+                                   // Copies the value file's elements into a new map root so that
                                    // CreatePropertyValueMap later finds TermSet elements and the
                                    // remote-mode check sees a non-empty map.
+                                   xProprMapRoot = new XElement("Root");
                                    xProprMapRoot.Add(xRoot.Elements("WebUrl"));
                                    xProprMapRoot.Add(xRoot.Elements("ListName"));
                                    xProprMapRoot.Add(xRoot.Elements("Root"));
