@@ -647,6 +647,8 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                            XElement xListName = xRoot.Element("ListName");
 
                            var dlgRes = fldDiag.ShowDialog();
+                           if (dlgRes == System.Windows.Forms.DialogResult.Cancel)
+                               return;
 
                            txtWebUrl.Text = xWebUrln.Value;
                            cmbdocLib.Items.Clear();
