@@ -106,7 +106,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate.Tests
             site.Pick();
             site.Choose((string)site.Rows[0].Cells[0].Value, "Tags", Ui.Tick("B").Then(Ui.Press("Ok")));
 
-            site.ClickHeader("onColHeadClick", 3, -1, Ui.Press("Yes"));
+            site.ClickHeader(3, -1, Ui.Press("Yes"));
 
             Assert.All(site.Rows, r => Assert.Equal("B;", r.Cells[3].Value));
             Assert.All(site.Rows, r => Assert.Equal(new[] { false, true }, ((CustomTermSet)r.Cells[3].Tag).Terms.Select(t => t.IsSelected)));
@@ -121,7 +121,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate.Tests
             site.Choose(first, "Region", Ui.Tick("South").Then(Ui.Press("Ok")));
             site.Choose(first, "Tags", Ui.Tick("A").Then(Ui.Press("Ok")));
 
-            site.ClickHeader("onRowHeaderClick", -1, 0, Ui.Press("Yes"));
+            site.ClickHeader(-1, 0, Ui.Press("Yes"));
 
             Assert.All(site.Rows, r => Assert.Equal(new object[] { "South;", "A;" }, new[] { r.Cells[2].Value, r.Cells[3].Value }));
         }

@@ -89,7 +89,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate.Tests
         {
             site.Pick();
 
-            string[] messages = site.ClickHeader("onColHeadClick", 2, -1, Ui.Press("Yes"), Ui.Press("OK")).ToArray();
+            string[] messages = site.ClickHeader(2, -1, Ui.Press("Yes"), Ui.Press("OK")).ToArray();
 
             Assert.StartsWith("Term Set value null for column = 2", messages[1]);
         }
@@ -100,7 +100,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate.Tests
             site.Pick();
             site.Choose((string)site.Rows[0].Cells[0].Value, "Region", Ui.Tick("North").Then(Ui.Press("Ok")));
 
-            string[] messages = site.ClickHeader("onRowHeaderClick", -1, 0, Ui.Press("Yes"), Ui.Press("OK")).ToArray();
+            string[] messages = site.ClickHeader(-1, 0, Ui.Press("Yes"), Ui.Press("OK")).ToArray();
 
             Assert.StartsWith("Metadata Term not set for column = 3 for first row.", messages[1]);
             Assert.Equal("NotSet", site.Rows[1].Cells["Region"].Value);

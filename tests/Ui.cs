@@ -25,9 +25,10 @@ namespace Seltavex.SharePoint.BulkDocUpdate.Tests
             return (T)form.GetType().GetField(field, Members).GetValue(form);
         }
 
-        public static void Call(object form, string handler, params object[] args)
+        /// <summary>Calls a non-public method, such as the grid's own On... methods that raise its events.</summary>
+        public static void Call(object target, string method, params object[] args)
         {
-            try { form.GetType().GetMethod(handler, Members).Invoke(form, args); }
+            try { target.GetType().GetMethod(method, Members).Invoke(target, args); }
             catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
         }
 
@@ -212,18 +213,21 @@ namespace Seltavex.SharePoint.BulkDocUpdate.Tests
             return messages;
         }
 
-        /// <summary>Clicks a term cell and answers the term dialog.</summary>
+        /// <summary>Clicks a term cell, through the grid's own event, and answers the term dialog.</summary>
         public void Choose(string docName, string column, Action<Form> answer)
         {
             DataGridViewCellEventArgs cell = new DataGridViewCellEventArgs(Grid.Columns[column].Index, Row(docName).Index);
-            Ui.Answer(() => Ui.Call(Form, "dataGridView1_CellContentClick", Grid, cell), answer);
+            Ui.Answer(() => Ui.Call(Grid, "OnCellContentClick", cell), answer);
         }
 
-        /// <summary>Clicks a column header (row -1) or a row header (column -1) and answers the dialogs.</summary>
-        public List<string> ClickHeader(string handler, int column, int row, params Action<Form>[] answers)
+        /// <summary>
+        /// Clicks a column header (row -1) or a row header (column -1), through the grid's own
+        /// event, and answers the dialogs. Mono's grid never raises RowHeaderMouseClick from a click.
+        /// </summary>
+        public List<string> ClickHeader(int column, int row, params Action<Form>[] answers)
         {
             DataGridViewCellMouseEventArgs header = new DataGridViewCellMouseEventArgs(column, row, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
-            return Ui.Answer(() => Ui.Call(Form, handler, Grid, header), answers);
+            return Ui.Answer(() => Ui.Call(Grid, row == -1 ? "OnColumnHeaderMouseClick" : "OnRowHeaderMouseClick", header), answers);
         }
 
         public List<string> Upload()
