@@ -162,6 +162,50 @@ namespace Seltavex.SharePoint.BulkDocUpdate.Tests
         }
 
         [Fact]
+        public void SelectRootFolderAndUpload_UsedAgainInOneRunTakeOnlyTheNewFiles()
+        {
+            site.Pick();
+            Ui.Get<FolderBrowserDialog>(Form, "fldDiag").SelectedPath = Path.Combine(site.Source, "Sub");
+            Ui.Answer(() => Ui.Click(Form, "btnRootFld"), Ui.Press("OK"));
+
+            Assert.Equal(new[] { "b.txt" }, site.Rows.Select(r => (string)r.Cells[0].Value));
+            Assert.Equal(4, site.Grid.Columns.Count);
+            Assert.Empty(site.Upload());
+            site.Pick();
+            Assert.Empty(site.Upload());
+
+            Assert.True(File.Exists(Path.Combine(site.Library, "Sub", "b.txt")));
+            Assert.True(File.Exists(Path.Combine(site.Library, "Proj", "Sub", "b.txt")));
+            Assert.False(File.Exists("Log.txt"));
+        }
+
+        [Fact]
+        public void LoadPropertyValues_TwiceWritesEachTermSetOnce()
+        {
+            site.Pick();
+            string path = JobTests.SaveValues(site);
+            site.Restart();
+            JobTests.LoadValues(site, path);
+            JobTests.LoadValues(site, path);
+
+            Assert.Empty(site.Upload());
+
+            Assert.Equal(new[] { "Region", "Tags" }, XElement.Load(Constants.PropertyValueFileName).Elements("TermSet").Select(t => (string)t.Attribute("Name")));
+        }
+
+        [Fact]
+        public void LoadPropertyMap_CancelInTheFolderDialogBuildsNoGrid()
+        {
+            site.Pick();
+            site.Restart();
+
+            Ui.Answer(() => Ui.Get<ToolStripMenuItem>(Form, "propertyMapFileToolStripMenuItem").PerformClick(),
+                      Ui.FileName(Path.GetFullPath(Constants.PropertyMapFileName)), Ui.Press("Cancel"));
+
+            Assert.Empty(site.Grid.Columns);
+        }
+
+        [Fact]
         public void SavePropertyMap_SaysWhenTheUrlIsBlankOrNoLibraryIsSelected()
         {
             string[] messages = Ui.Answer(() => Ui.Get<ToolStripMenuItem>(Form, "createPropertyMapToolStripMenuItem").PerformClick(),
