@@ -59,7 +59,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate
             {
                 using (SPWeb web = site.OpenWeb())
                 {
-                    Utility.WriteFile(Utility.CreatePropertyMap(web, web.GetList(web.ServerRelativeUrl + "/" + cmbdocLib.SelectedItem.ToString())).ToString(),
+                    Utility.WriteFile(Utility.CreatePropertyMap(web, web.Lists[cmbdocLib.SelectedItem.ToString()]).ToString(),
                                       saveFileDialog1.FileName, false);
                 }
             }

@@ -179,10 +179,9 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                                                                             using (SPWeb web = site.OpenWeb())
                                                                                 {
                                                                                     toolStripStatusLabel1.Text = "Creating Property Map. Please wait... ";
-                                                                                    // The list is looked up from the web's
-                                                                                    // server-relative URL joined with the selected
-                                                                                    // library title.
-                                                                                    xProprMapRoot = Utility.CreatePropertyMap(web, web.GetList(web.ServerRelativeUrl + "/" + cmbdocLib.SelectedItem.ToString()));
+                                                                                    // The list is looked up by the selected library
+                                                                                    // title, as the upload does; its URL may differ.
+                                                                                    xProprMapRoot = Utility.CreatePropertyMap(web, web.Lists[cmbdocLib.SelectedItem.ToString()]);
                                                                                     // Write it to file
                                                                                     Utility.WriteFile(xProprMapRoot.ToString(), propertyMapFile, false);
                                                                                 }

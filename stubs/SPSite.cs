@@ -93,16 +93,6 @@ namespace Microsoft.SharePoint
 
         public bool AllowUnsafeUpdates { get; set; }
 
-        public SPList GetList(string serverRelativeUrl)
-        {
-            foreach (SPList list in lists)
-            {
-                if (string.Equals(list.RootFolder.ServerRelativeUrl, serverRelativeUrl.TrimEnd('/'), StringComparison.OrdinalIgnoreCase))
-                    return list;
-            }
-            throw new FileNotFoundException("There is no list at \"" + serverRelativeUrl + "\".");
-        }
-
         public void Update() { }
 
         public void Dispose() { }
