@@ -162,6 +162,28 @@ namespace Seltavex.SharePoint.BulkDocUpdate.Tests
         }
 
         [Fact]
+        public void SelectRootFolderAndSavePropertyMap_FindTheLibraryOfAWebAtTheHostsRoot()
+        {
+            File.Copy(Path.Combine(site.Root, "localhost", "test", "site.xml"), Path.Combine(site.Root, "localhost", "site.xml"));
+            string path = Path.Combine(site.Root, "root.map");
+
+            Assert.Empty(site.Pick("http://localhost"));
+            Ui.Answer(() => Ui.Get<ToolStripMenuItem>(Form, "createPropertyMapToolStripMenuItem").PerformClick(),
+                      f =>
+                      {
+                          site.StartIn(f);
+                          Ui.Get<TextBox>(f, "txtWebUrl").Text = "http://localhost";
+                          Ui.Click(f, "btnDocLib");
+                          Ui.Get<ComboBox>(f, "cmbdocLib").SelectedItem = "Docs";
+                          Ui.Click(f, "btnSave");
+                      },
+                      Ui.FileName(path));
+
+            Assert.Equal(4, site.Grid.Columns.Count);
+            Assert.Equal(File.ReadAllText(Constants.PropertyMapFileName), File.ReadAllText(path));
+        }
+
+        [Fact]
         public void SelectRootFolderAndUpload_UsedAgainInOneRunTakeOnlyTheNewFiles()
         {
             site.Pick();

@@ -196,18 +196,18 @@ namespace Seltavex.SharePoint.BulkDocUpdate.Tests
         }
 
         /// <summary>Web Url, Load Doc Libraries, then the library.</summary>
-        public List<string> LoadLibraries()
+        public List<string> LoadLibraries(string url = Url)
         {
-            Ui.Get<TextBox>(Form, "txtWebUrl").Text = Url;
+            Ui.Get<TextBox>(Form, "txtWebUrl").Text = url;
             List<string> messages = Ui.Answer(() => Ui.Click(Form, "btnDocLib"));
             Ui.Get<ComboBox>(Form, "cmbdocLib").SelectedItem = "Docs";
             return messages;
         }
 
         /// <summary>The libraries as above, then Select Root Folder on the source tree.</summary>
-        public List<string> Pick()
+        public List<string> Pick(string url = Url)
         {
-            List<string> messages = LoadLibraries();
+            List<string> messages = LoadLibraries(url);
             Ui.Get<FolderBrowserDialog>(Form, "fldDiag").SelectedPath = Source;
             messages.AddRange(Ui.Answer(() => Ui.Click(Form, "btnRootFld"), Ui.Press("OK")));
             return messages;
