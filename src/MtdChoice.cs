@@ -53,9 +53,9 @@ namespace Seltavex.SharePoint.BulkDocUpdate
             foreach (CustomTerm term in termColl)
             {
                 cb = new CheckBox();
-                // This name is the key btnOk_Click looks the box up by; terms with the same title
-                // share a name and all read the first box.
-                cb.Name = "chk_" + term.TermTitle;
+                // This name is the key btnOk_Click looks the box up by; the term's index keeps it
+                // apart from a term with the same title.
+                cb.Name = "chk_" + termColl.IndexOf(term);
                 cb.Text = term.TermTitle;
                 cb.Checked = term.IsSelected;
                 cb.Font = new Font("Times New Roman", 9, FontStyle.Bold);
@@ -132,7 +132,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate
 
             foreach (CustomTerm term in termColl)
             {
-                chkBox = this.Controls["chk_"+ term.TermTitle] as CheckBox;
+                chkBox = this.Controls["chk_"+ termColl.IndexOf(term)] as CheckBox;
 
                 if (chkBox.Checked)
                     term.IsSelected = true;
