@@ -56,6 +56,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                     spDocLibraryUrl = spDocLib.RootFolder.ServerRelativeUrl;
                     spAbsoluteUrl = spSite.MakeFullUrl(spDocLibraryUrl);
                     SPFile spFile = spWeb.Files.Add(spAbsoluteUrl + "/" + dirPath_Web + "/" + newDirName + "/" + name, filestream);
+                    filestream.Dispose();
 
                     try
                     {

@@ -17,8 +17,9 @@ namespace Seltavex.SharePoint.BulkDocUpdate
         /// </summary>
         internal static void UploadFiles(string filePath, string webPath, SPDocumentLibrary spDocLib, SPSite spSite, SPWeb spWeb,IEnumerable<XElement> xTermSets, ref int icount)
         {
-            FileStream fileStream = File.OpenRead(filePath);
-            SPFile file = spWeb.Files.Add(webPath + Path.GetFileName(filePath), fileStream);
+            SPFile file;
+            using (FileStream fileStream = File.OpenRead(filePath))
+                file = spWeb.Files.Add(webPath + Path.GetFileName(filePath), fileStream);
             SPListItem item = file.Item;
             try
             {
