@@ -719,8 +719,8 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                             string strBaseFolder = baseLocations[baseLocations.Length - 1];
                             //connect to SP
                                 using (SPSite site = new SPSite(WebUrl))
+                                using (SPWeb web = site.OpenWeb())
                                     {
-                                        SPWeb web = site.OpenWeb();
                                         // Allow unsafe update?
                                         web.AllowUnsafeUpdates = true;
                                         SPDocumentLibrary DocLib = (SPDocumentLibrary)web.Lists[xRoot.Element("ListName").Value];
