@@ -269,6 +269,12 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                        /// </summary>
                        private void createPropertyValueToolStripMenuItem_Click(object sender, EventArgs e)
                            {
+                               // The value file names the library, so one must be selected.
+                               if (cmbdocLib.SelectedItem == null)
+                               {
+                                   MessageBox.Show("Please select a document libray .", "Doc Meta Man", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                   return;
+                               }
                                // Set a value that indicates that the user is using Remote mode and does not have user as SPsite collection admin.
                                isRemoteMode = true;
                                // Get file name from the user and save the property values XML structure. The user can then move this file
