@@ -228,6 +228,15 @@ namespace Seltavex.SharePoint.BulkDocUpdate.Tests
         }
 
         [Fact]
+        public void SavePropertyValues_SaysWhenNoLibraryIsSelectedAndWritesNothing()
+        {
+            Assert.Equal(new[] { NoLibrary }, Ui.Answer(() => Ui.Get<ToolStripMenuItem>(Form, "exitToolStripMenuItem").PerformClick()));
+
+            Assert.False(Form.IsDisposed);
+            Assert.Empty(Directory.GetFiles(Environment.CurrentDirectory));
+        }
+
+        [Fact]
         public void SavePropertyMap_SaysWhenTheUrlIsBlankOrNoLibraryIsSelected()
         {
             string[] messages = Ui.Answer(() => Ui.Get<ToolStripMenuItem>(Form, "createPropertyMapToolStripMenuItem").PerformClick(),
