@@ -47,8 +47,8 @@ namespace Seltavex.SharePoint.BulkDocUpdate
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
             this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.createPropertyMapToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.createPropertyValueToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.exitToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             this.loadToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.propertyMapFileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.propertyValueFileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -230,8 +230,8 @@ namespace Seltavex.SharePoint.BulkDocUpdate
             // 
             this.fileToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.createPropertyMapToolStripMenuItem,
-            this.exitToolStripMenuItem,
-            this.exitToolStripMenuItem1});
+            this.createPropertyValueToolStripMenuItem,
+            this.exitToolStripMenuItem});
             this.fileToolStripMenuItem.Font = new System.Drawing.Font("Times New Roman", 9.25F);
             this.fileToolStripMenuItem.Name = "fileToolStripMenuItem";
             this.fileToolStripMenuItem.Size = new System.Drawing.Size(38, 20);
@@ -245,21 +245,21 @@ namespace Seltavex.SharePoint.BulkDocUpdate
             this.createPropertyMapToolStripMenuItem.Text = "Save Property Map File";
             this.createPropertyMapToolStripMenuItem.Click += new System.EventHandler(this.createPropertyMapToolStripMenuItem_Click);
             // 
+            // createPropertyValueToolStripMenuItem
+            // 
+            this.createPropertyValueToolStripMenuItem.Font = new System.Drawing.Font("Times New Roman", 8.25F);
+            this.createPropertyValueToolStripMenuItem.Name = "createPropertyValueToolStripMenuItem";
+            this.createPropertyValueToolStripMenuItem.Size = new System.Drawing.Size(187, 22);
+            this.createPropertyValueToolStripMenuItem.Text = "Save Property Value File";
+            this.createPropertyValueToolStripMenuItem.Click += new System.EventHandler(this.createPropertyValueToolStripMenuItem_Click);
+            // 
             // exitToolStripMenuItem
             // 
             this.exitToolStripMenuItem.Font = new System.Drawing.Font("Times New Roman", 8.25F);
             this.exitToolStripMenuItem.Name = "exitToolStripMenuItem";
             this.exitToolStripMenuItem.Size = new System.Drawing.Size(187, 22);
-            this.exitToolStripMenuItem.Text = "Save Property Value File";
-            this.exitToolStripMenuItem.Click += new System.EventHandler(this.createPropertyValueToolStripMenuItem_Click);
-            // 
-            // exitToolStripMenuItem1
-            // 
-            this.exitToolStripMenuItem1.Font = new System.Drawing.Font("Times New Roman", 8.25F);
-            this.exitToolStripMenuItem1.Name = "exitToolStripMenuItem1";
-            this.exitToolStripMenuItem1.Size = new System.Drawing.Size(187, 22);
-            this.exitToolStripMenuItem1.Text = "Exit";
-            this.exitToolStripMenuItem1.Click += new System.EventHandler(this.exitToolStripMenuItem1_Click);
+            this.exitToolStripMenuItem.Text = "Exit";
+            this.exitToolStripMenuItem.Click += new System.EventHandler(this.exitToolStripMenuItem_Click);
             // 
             // loadToolStripMenuItem
             // 
@@ -375,9 +375,9 @@ namespace Seltavex.SharePoint.BulkDocUpdate
         private System.Windows.Forms.MenuStrip menuStrip1;
         private System.Windows.Forms.ToolStripMenuItem fileToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem createPropertyMapToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem exitToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem createPropertyValueToolStripMenuItem;
         private System.Windows.Forms.OpenFileDialog openFileDialog1;
-        private System.Windows.Forms.ToolStripMenuItem exitToolStripMenuItem1;
+        private System.Windows.Forms.ToolStripMenuItem exitToolStripMenuItem;
         private System.Windows.Forms.CheckBox chkCreateFolderDocLib;
         private System.Windows.Forms.ToolStripMenuItem loadToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem propertyMapFileToolStripMenuItem;

@@ -300,7 +300,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                                LoadPropertyMapFile();
                            }
 
-                       private void exitToolStripMenuItem1_Click(object sender, EventArgs e)
+                       private void exitToolStripMenuItem_Click(object sender, EventArgs e)
                            {
                                this.Close();
                            }

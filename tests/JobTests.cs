@@ -33,7 +33,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate.Tests
         internal static string SaveValues(Site site)
         {
             string path = Path.Combine(site.Root, "saved.val");
-            Ui.Answer(() => Ui.Get<ToolStripMenuItem>(site.Form, "exitToolStripMenuItem").PerformClick(), Ui.FileName(path));
+            Ui.Answer(() => Ui.Get<ToolStripMenuItem>(site.Form, "createPropertyValueToolStripMenuItem").PerformClick(), Ui.FileName(path));
             return path;
         }
 
@@ -216,7 +216,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate.Tests
         }
 
         [Theory]
-        [InlineData("exitToolStripMenuItem1")]
+        [InlineData("exitToolStripMenuItem")]
         [InlineData("btnCancel")]
         public void Exit_ClosesTheProgram(string control)
         {

@@ -230,7 +230,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate.Tests
         [Fact]
         public void SavePropertyValues_SaysWhenNoLibraryIsSelectedAndWritesNothing()
         {
-            Assert.Equal(new[] { NoLibrary }, Ui.Answer(() => Ui.Get<ToolStripMenuItem>(Form, "exitToolStripMenuItem").PerformClick()));
+            Assert.Equal(new[] { NoLibrary }, Ui.Answer(() => Ui.Get<ToolStripMenuItem>(Form, "createPropertyValueToolStripMenuItem").PerformClick()));
 
             Assert.False(Form.IsDisposed);
             Assert.Empty(Directory.GetFiles(Environment.CurrentDirectory));
