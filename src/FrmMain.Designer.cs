@@ -56,7 +56,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
             this.pictureBox2 = new System.Windows.Forms.PictureBox();
             this.saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
-            this.toolStripStatusLabel1 = new System.Windows.Forms.StatusBar();
+            this.statusBar1 = new System.Windows.Forms.StatusBar();
             this.prgBar = new System.Windows.Forms.ProgressBar();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridView1)).BeginInit();
             this.panel1.SuspendLayout();
@@ -305,15 +305,15 @@ namespace Seltavex.SharePoint.BulkDocUpdate
             this.pictureBox2.TabIndex = 18;
             this.pictureBox2.TabStop = false;
             // 
-            // toolStripStatusLabel1
+            // statusBar1
             // 
-            this.toolStripStatusLabel1.Dock = System.Windows.Forms.DockStyle.None;
-            this.toolStripStatusLabel1.Font = new System.Drawing.Font("Times New Roman", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.toolStripStatusLabel1.Location = new System.Drawing.Point(17, 602);
-            this.toolStripStatusLabel1.Name = "toolStripStatusLabel1";
-            this.toolStripStatusLabel1.Size = new System.Drawing.Size(400, 15);
-            this.toolStripStatusLabel1.TabIndex = 22;
-            this.toolStripStatusLabel1.Text = "Ready...";
+            this.statusBar1.Dock = System.Windows.Forms.DockStyle.None;
+            this.statusBar1.Font = new System.Drawing.Font("Times New Roman", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.statusBar1.Location = new System.Drawing.Point(17, 602);
+            this.statusBar1.Name = "statusBar1";
+            this.statusBar1.Size = new System.Drawing.Size(400, 15);
+            this.statusBar1.TabIndex = 22;
+            this.statusBar1.Text = "Ready...";
             // 
             // prgBar
             // 
@@ -329,7 +329,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(1067, 623);
             this.Controls.Add(this.prgBar);
-            this.Controls.Add(this.toolStripStatusLabel1);
+            this.Controls.Add(this.statusBar1);
             this.Controls.Add(this.pictureBox2);
             this.Controls.Add(this.pictureBox1);
             this.Controls.Add(this.chkCreateFolderDocLib);
@@ -385,7 +385,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate
         private System.Windows.Forms.PictureBox pictureBox1;
         private System.Windows.Forms.PictureBox pictureBox2;
         private System.Windows.Forms.SaveFileDialog saveFileDialog1;
-        private System.Windows.Forms.StatusBar toolStripStatusLabel1;
+        private System.Windows.Forms.StatusBar statusBar1;
         private System.Windows.Forms.ProgressBar prgBar;
 
     }

@@ -107,7 +107,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                            //validation
                            if (!string.IsNullOrEmpty(txtWebUrl.Text))
                                {
-                                    toolStripStatusLabel1.Text = "Loading document libraries. Please wait ...";
+                                    statusBar1.Text = "Loading document libraries. Please wait ...";
                                     // Cleared first so that libraries from a previously entered
                                     // URL are not mixed in.
                                     cmbdocLib.Items.Clear();
@@ -131,7 +131,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                                         }
                                     else
                                         {
-                                            toolStripStatusLabel1.Text="Ready ...";
+                                            statusBar1.Text="Ready ...";
                                             // Opens the list at once so the user can pick a
                                             // library without another click.
                                             cmbdocLib.DroppedDown = true;
@@ -178,7 +178,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                                                                         {
                                                                             using (SPWeb web = site.OpenWeb())
                                                                                 {
-                                                                                    toolStripStatusLabel1.Text = "Creating Property Map. Please wait... ";
+                                                                                    statusBar1.Text = "Creating Property Map. Please wait... ";
                                                                                     // The list is looked up by the selected library
                                                                                     // title, as the upload does; its URL may differ.
                                                                                     xProprMapRoot = Utility.CreatePropertyMap(web, web.Lists[cmbdocLib.SelectedItem.ToString()]);
@@ -188,7 +188,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                                                                         }
                                                                 }
                                                             // Set list view columns
-                                                            toolStripStatusLabel1.Text = "Creating the List columns...";
+                                                            statusBar1.Text = "Creating the List columns...";
                                                             // Columns must be built before LoadDocs, which
                                                             // creates cells to match the grid's current columns;
                                                             // an earlier pick's rows, columns and templates go first.
@@ -539,7 +539,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                                     // folder from it to find the library folder.
                                     dr.Cells[1].Value = Path.GetDirectoryName(loc);
                                     //Update Status bar
-                                    toolStripStatusLabel1.Text = "Loading Document: " + Path.GetFileName(loc);
+                                    statusBar1.Text = "Loading Document: " + Path.GetFileName(loc);
                                     
                                     if (dataGridView1.Columns.Count > 2)
                                     {
@@ -556,7 +556,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                                     dataGridView1.Rows.Add(dr);
                                 }
                             prgBar.Visible = false;
-                            toolStripStatusLabel1.Text = "Ready...";
+                            statusBar1.Text = "Ready...";
                         }
                    /// <summary>
                    /// Builds Root &gt; WebUrl, ListName, RootFolder, the map's TermSet elements,
@@ -752,7 +752,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                                                                                                             .Replace("\\", "/");
                                                 string destLocation = string.Empty;
                                                 //Update Progress bar status
-                                                toolStripStatusLabel1.Text = "Uploading: " + item.Attribute("DocName").Value;
+                                                statusBar1.Text = "Uploading: " + item.Attribute("DocName").Value;
                                                 // Each file is wrapped on its own, so one failure is
                                                 // logged and the loop moves on to the next file.
                                                 try
@@ -786,7 +786,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                                         // Switched off again once every file has been tried,
                                         // including failed ones.
                                         web.AllowUnsafeUpdates = false;
-                                        toolStripStatusLabel1.Text = "Ready...";
+                                        statusBar1.Text = "Ready...";
                                         prgBar.Visible = false;
                                     }
                         // Clears the rows, columns and templates so the next folder pick starts
