@@ -285,7 +285,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate
             this.propertyValueFileToolStripMenuItem.Name = "propertyValueFileToolStripMenuItem";
             this.propertyValueFileToolStripMenuItem.Size = new System.Drawing.Size(163, 22);
             this.propertyValueFileToolStripMenuItem.Text = "Property Value File";
-            this.propertyValueFileToolStripMenuItem.Click += new System.EventHandler(this.loadPropertValueFileToolStripMenuItem_Click);
+            this.propertyValueFileToolStripMenuItem.Click += new System.EventHandler(this.loadPropertyValueFileToolStripMenuItem_Click);
             // 
             // pictureBox1
             // 

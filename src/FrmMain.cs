@@ -30,7 +30,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                     /// Holds the current property map; CreatePropertyValueMap copies its TermSet
                     /// children into every value file.
                     /// </summary>
-                    XElement xProprMapRoot = new XElement("Root");
+                    XElement xPropertyMapRoot = new XElement("Root");
 
                #region Constructor
                    public FrmMain()
@@ -162,7 +162,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                                                             string strCtTyp = string.Empty;
                                                             // Cleared before loading, so a map from an earlier
                                                             // folder pick is never reused.
-                                                            xProprMapRoot = null;
+                                                            xPropertyMapRoot = null;
                                                             Cursor.Current = Cursors.WaitCursor;
 
                                                             // In remote mode the map comes from the file written
@@ -170,7 +170,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                                                             // site and written to that file for later offline
                                                             // use.
                                                             if (isRemoteMode)
-                                                                xProprMapRoot = XElement.Load(propertyMapFile);
+                                                                xPropertyMapRoot = XElement.Load(propertyMapFile);
                                                             else
                                                                 {
                                                                     // Get entire data
@@ -181,9 +181,9 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                                                                                     statusBar1.Text = "Creating Property Map. Please wait... ";
                                                                                     // The list is looked up by the selected library
                                                                                     // title, as the upload does; its URL may differ.
-                                                                                    xProprMapRoot = Utility.CreatePropertyMap(web, web.Lists[cmbdocLib.SelectedItem.ToString()]);
+                                                                                    xPropertyMapRoot = Utility.CreatePropertyMap(web, web.Lists[cmbdocLib.SelectedItem.ToString()]);
                                                                                     // Write it to file
-                                                                                    Utility.WriteFile(xProprMapRoot.ToString(), propertyMapFile, false);
+                                                                                    Utility.WriteFile(xPropertyMapRoot.ToString(), propertyMapFile, false);
                                                                                 }
                                                                         }
                                                                 }
@@ -195,7 +195,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                                                             dataGridView1.Rows.Clear();
                                                             dataGridView1.Columns.Clear();
                                                             customTermSetColl.Clear();
-                                                            SetListViewColmns(xProprMapRoot);
+                                                            SetListViewColumns(xPropertyMapRoot);
                                                             // Set properties in Grid list
                                                             LoadDocs();
                                                             Cursor.Current = Cursors.Arrow;
@@ -309,7 +309,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                        /// Loads a saved value file, rebuilding the columns and rows with their
                        /// saved selections.
                        /// </summary>
-                       private void loadPropertValueFileToolStripMenuItem_Click(object sender, EventArgs e)
+                       private void loadPropertyValueFileToolStripMenuItem_Click(object sender, EventArgs e)
                            {
                                // Set a value that indicates that the user is using Remote mode and does not have user as SPsite collection admin.
                                isRemoteMode = true;
@@ -327,13 +327,13 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                                    // Copies the value file's elements into a new map root so that
                                    // CreatePropertyValueMap later finds TermSet elements and the
                                    // remote-mode check sees a non-empty map.
-                                   xProprMapRoot = new XElement("Root");
-                                   xProprMapRoot.Add(xRoot.Elements("WebUrl"));
-                                   xProprMapRoot.Add(xRoot.Elements("ListName"));
-                                   xProprMapRoot.Add(xRoot.Elements("Root"));
-                                   xProprMapRoot.Add(xRoot.Elements("TermSet"));
+                                   xPropertyMapRoot = new XElement("Root");
+                                   xPropertyMapRoot.Add(xRoot.Elements("WebUrl"));
+                                   xPropertyMapRoot.Add(xRoot.Elements("ListName"));
+                                   xPropertyMapRoot.Add(xRoot.Elements("Root"));
+                                   xPropertyMapRoot.Add(xRoot.Elements("TermSet"));
                                    // Set list view columns
-                                   SetListViewColmns(xRoot);
+                                   SetListViewColumns(xRoot);
                                    // Set properties in Grid list
                                    LoadItems(xRoot);
                                    #endregion
@@ -453,12 +453,12 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                    /// </summary>
                    private void LoadItems(XElement xRoot)
                        {
-                           XElement xWebUrln = xRoot.Element("WebUrl");
+                           XElement xWebUrl = xRoot.Element("WebUrl");
                            XElement xListName = xRoot.Element("ListName");
 
                            // Only the saved library is offered, so the upload goes to the list
                            // named in the file.
-                           txtWebUrl.Text = xWebUrln.Value;
+                           txtWebUrl.Text = xWebUrl.Value;
                            cmbdocLib.Items.Clear();
                            cmbdocLib.Items.Add(xListName.Value);
                            cmbdocLib.SelectedIndex = 0;
@@ -575,7 +575,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate
 
                             // In remote mode an empty map means no TermSet elements would be
                             // written, so the file would carry no term definitions.
-                            if (isRemoteMode && xProprMapRoot.Elements().Count() == 0)
+                            if (isRemoteMode && xPropertyMapRoot.Elements().Count() == 0)
                             {
                                 MessageBox.Show("Problem encountered loading the property map file. Rerun the application", "Doc Meta Man", MessageBoxButtons.OK, MessageBoxIcon.Error);
                                 Close();
@@ -584,10 +584,10 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                             xRoot.Add(xWebUrl);
                             xRoot.Add(xLstNam);
                             xRoot.Add(xRootFld);
-                            foreach (XElement item in xProprMapRoot.Elements("TermSet"))
+                            foreach (XElement item in xPropertyMapRoot.Elements("TermSet"))
                                 {
                                     // An element that already has a parent is cloned when added
-                                    // elsewhere, so xProprMapRoot keeps its own TermSet children
+                                    // elsewhere, so xPropertyMapRoot keeps its own TermSet children
                                     // after this copy.
                                     xRoot.Add(item);
                                 }
@@ -644,29 +644,29 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                            // Set controls to disable state
                            SetControlsState();
                            // variables
-                           xProprMapRoot = XElement.Load(openFileDialog1.FileName);
-                           // Loaded a second time so that xProprMapRoot is kept separate from the
+                           xPropertyMapRoot = XElement.Load(openFileDialog1.FileName);
+                           // Loaded a second time so that xPropertyMapRoot is kept separate from the
                            // root used to build the columns.
                            XElement xRoot = XElement.Load(openFileDialog1.FileName);
-                           XElement xWebUrln = xRoot.Element("WebUrl");
+                           XElement xWebUrl = xRoot.Element("WebUrl");
                            XElement xListName = xRoot.Element("ListName");
 
                            var dlgRes = fldDiag.ShowDialog();
                            if (dlgRes == System.Windows.Forms.DialogResult.Cancel)
                                return;
 
-                           txtWebUrl.Text = xWebUrln.Value;
+                           txtWebUrl.Text = xWebUrl.Value;
                            cmbdocLib.Items.Clear();
                            cmbdocLib.Items.Add(xListName.Value);
                            cmbdocLib.SelectedIndex = 0;
                            txtRootFld.Text = fldDiag.SelectedPath;
                            // Set list view columns
-                           SetListViewColmns(xRoot);
+                           SetListViewColumns(xRoot);
 
                            // Set properties in Grid list
                            LoadDocs();
                        }
-                   private void SetListViewColmns(XElement xRootName)
+                   private void SetListViewColumns(XElement xRootName)
                        {
                            DataGridViewTextBoxColumn tbColumn = new DataGridViewTextBoxColumn();
                            tbColumn.Name = "docName";
