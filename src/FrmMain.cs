@@ -159,7 +159,6 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                                                         {
                                                             //Set text
                                                             txtRootFld.Text = selpath;
-                                                            string strCtTyp = string.Empty;
                                                             // Cleared before loading, so a map from an earlier
                                                             // folder pick is never reused.
                                                             xPropertyMapRoot = null;
@@ -238,7 +237,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                                       selTermSet = (dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag as CustomTermSet).Clone() as CustomTermSet;
                                     
                                     MtdChoice mdDiag = new MtdChoice(selTermSet.Terms, selTermSet.AllowMultiVal);
-                                    DialogResult mdDiagRes = mdDiag.ShowDialog();
+                                    mdDiag.ShowDialog();
                                             string terms = string.Empty;
                                             foreach (CustomTerm item in mdDiag.GetTerms)
                                                 {
@@ -546,8 +545,6 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                                         // Create the cells containing Meuadata with values
                                         for (int i = 2; i < dataGridView1.Columns.Count; i++)
                                         {
-                                            PictureBox pic = new PictureBox();
-
                                             // New term cells get text only, with no Tag, so a null
                                             // Tag means "use the column template".
                                             dr.Cells[i].Value = "NotSet";
@@ -800,9 +797,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                            ToolTip toolTip1 = new ToolTip();
                            toolTip1.SetToolTip(chkCreateFolderDocLib, "Select this checkbox if you want Root folder structure to be replicated in Document library also. "
                                                                       + "If left uncheck, all documents will be uploaded at the root of document library");
-                           ToolTip toolTip2 = new ToolTip();
                            toolTip1.SetToolTip(txtWebUrl, "Type the complete Web url for the Web Site in which document library is located. Press Load Document Library button once done.");
-                           ToolTip toolTip3 = new ToolTip();
                            toolTip1.SetToolTip(txtRootFld, "Select the root folder from which document should be uploaded");
                            ToolTip toolTip4 = new ToolTip();
                            toolTip4.SetToolTip(dataGridView1, "Once data is loaded, select the Column or Row Header to perform a mass metadata Set on all the items in a Column or Row."

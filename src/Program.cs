@@ -87,7 +87,6 @@ namespace Seltavex.SharePoint.BulkDocUpdate
             string[] dirNames;
             string spAbsoluteUrl = string.Empty;
             string spDocLibraryUrl = string.Empty;
-            string filePath = string.Empty;
             string dirPath_Web = ConfigurationSettings.AppSettings["DirPathWeb"];
 
             string[] dirs = System.IO.Directory.GetDirectories(dirPath);
