@@ -542,7 +542,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                                     
                                     if (dataGridView1.Columns.Count > 2)
                                     {
-                                        // Create the cells containing Meuadata with values
+                                        // Create the cells containing Metadata with values
                                         for (int i = 2; i < dataGridView1.Columns.Count; i++)
                                         {
                                             // New term cells get text only, with no Tag, so a null
@@ -713,7 +713,7 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                    /// </summary>
                    private void UploadDocs(XElement xRoot)
                         {
-                            //Generate folder values from UI values since values cannot be set from grodview explicitly.
+                            //Generate folder values from UI values since values cannot be set from gridview explicitly.
                             string WebUrl = xRoot.Element("WebUrl").Value;
                             string baseFolder = xRoot.Element("RootFolder").Value;
                             // The last path segment of the root becomes the top folder in the
