@@ -88,6 +88,5 @@ namespace Seltavex.SharePoint.BulkDocUpdate
         private System.Windows.Forms.Button btnOk;
         private System.Windows.Forms.Button btnCancel;
         private System.Windows.Forms.CheckBox selAll;
-        private string selText;
     }
 }
