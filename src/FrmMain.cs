@@ -480,10 +480,10 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                                            // position, not by name, so their order in each Items
                                            // element must match the order of the top-level TermSet
                                            // elements that built the columns.
-                                           XElement xTrmValue = item.Elements("TermSet").ElementAt(i - 2);
+                                           XElement xTermSetValue = item.Elements("TermSet").ElementAt(i - 2);
                                            string terms = string.Empty;
                                            List<CustomTerm> CustomTermsList = new List<CustomTerm>();
-                                           foreach (XElement xTermValue in xTrmValue.Elements("Term"))
+                                           foreach (XElement xTermValue in xTermSetValue.Elements("Term"))
                                                {
                                                    // Convert.ToBoolean accepts both "true" and "True",
                                                    // so files written by LINQ to XML attributes load
@@ -495,10 +495,10 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                                            // The set keeps every term with its flag, not just the
                                            // selected ones, so reopening the cell shows the saved
                                            // selection.
-                                           cSet = new CustomTermSet(xTrmValue.Attribute("Name").Value,
-                                                                                                     xTrmValue.Attribute("GUID").Value,
+                                           cSet = new CustomTermSet(xTermSetValue.Attribute("Name").Value,
+                                                                                                     xTermSetValue.Attribute("GUID").Value,
                                                                                                      CustomTermsList,
-                                                                                                     Convert.ToBoolean(xTrmValue.Attribute("MultiValueAllowed").Value)
+                                                                                                     Convert.ToBoolean(xTermSetValue.Attribute("MultiValueAllowed").Value)
                                                                                                      );
                                            dr.Cells[i].Tag = cSet;
                                            //store selected terms
@@ -606,13 +606,13 @@ namespace Seltavex.SharePoint.BulkDocUpdate
                                         // back to a clone of the column's template from
                                         // customTermSetColl (index i - 2), whose terms keep the
                                         // selection flags from the map.
-                                        CustomTermSet ComTermSet = (item.Cells[i].Tag != null) ? item.Cells[i].Tag as CustomTermSet : customTermSetColl[i - 2].Clone() as CustomTermSet;
+                                        CustomTermSet cellTermSet = (item.Cells[i].Tag != null) ? item.Cells[i].Tag as CustomTermSet : customTermSetColl[i - 2].Clone() as CustomTermSet;
                                         XElement xTermColValue = new XElement("TermSet");
-                                        xTermColValue.SetAttributeValue("Name", ComTermSet.Name);
-                                        xTermColValue.SetAttributeValue("GUID", ComTermSet.Guid);
-                                        xTermColValue.SetAttributeValue("MultiValueAllowed", ComTermSet.AllowMultiVal);
+                                        xTermColValue.SetAttributeValue("Name", cellTermSet.Name);
+                                        xTermColValue.SetAttributeValue("GUID", cellTermSet.Guid);
+                                        xTermColValue.SetAttributeValue("MultiValueAllowed", cellTermSet.AllowMultiVal);
                                     
-                                        foreach (CustomTerm term in ComTermSet.Terms)
+                                        foreach (CustomTerm term in cellTermSet.Terms)
                                             {
                                                 XElement xValue = new XElement("Term");
                                                 xValue.Value = term.TermTitle;
